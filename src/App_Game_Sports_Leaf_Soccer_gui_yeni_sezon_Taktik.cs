@@ -26,6 +26,7 @@ public class Menu_Taktik : BaseGUIMenu
 
     protected override void OnShow()
     {
+        Menu_Oyuncular.current.Show();
         if (!isFirstShow)
         {
             GetControl("takim_logo").Image = User.team.logo;

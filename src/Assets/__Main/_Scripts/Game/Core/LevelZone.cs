@@ -1,4 +1,5 @@
 using UnityEngine;
+using Bitverse.Unity.Gui;
 
 public class LevelZone
 {

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public static class Game
+{
+    public static bool isInitialized;
+    public static bool isTesting;
+    public static GameMode mode;
+    public static DataMatch match;
+    public static int gameCount;
+    public static Weather havaDurum;
+
+    public static bool isPC
+    {
+        get { return !Application.isMobilePlatform; }
+    }
+
+    public static void Initialize()
+    {
+        Settings.Load();
+        isInitialized = true;
+    }
+
+    /// <summary>
+    /// Clears the state of the last match before a new one.
+    /// </summary>
+    public static void Reset()
+    {
+        havaDurum = Weather.clear;
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The team the manager's team plays against.
+/// </summary>
+public static class Rival
+{
+    public static DataTeam team;
+    public static List<Player> players;
+
+    public static void SetupTeam(DataTeam Team)
+    {
+        team = Team;
+        players = DataManager.CreatePlayers(team.id);
+    }
+}

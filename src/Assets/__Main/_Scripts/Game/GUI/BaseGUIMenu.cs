@@ -1,0 +1,95 @@
+using Bitverse.Unity.Gui;
+using UnityEngine;
+
+public delegate void NotifyEvent();
+
+/// <summary>
+/// A menu: its panel in the GUI, shown and closed by Menu and Nav.
+/// </summary>
+public class BaseGUIMenu : MonoBehaviour
+{
+    public BitControl control;
+    public BitWindow window;
+    public Texture2D bg;
+    public string titleText = "";
+    public string infoText = "";
+
+    private bool _isFirstShow;
+
+    /// <summary>
+    /// Whether the menu has been shown since it was made or ResetFirstShow.
+    /// </summary>
+    public bool isFirstShow
+    {
+        get { return _isFirstShow; }
+    }
+
+    void Awake()
+    {
+        OnAwake();
+    }
+
+    void Start()
+    {
+        OnStart();
+    }
+
+    #region Overrides
+    protected virtual void OnAwake()
+    {
+    }
+
+    protected virtual void OnStart()
+    {
+    }
+
+    protected virtual void OnShow()
+    {
+    }
+
+    protected virtual void OnClose()
+    {
+    }
+
+    public virtual void OnBackClick()
+    {
+    }
+
+    public virtual void OnNextClick()
+    {
+    }
+    #endregion
+
+    public void Show()
+    {
+        control.Visible = true;
+        OnShow();
+        _isFirstShow = true;
+    }
+
+    public void Close()
+    {
+        control.Visible = false;
+        OnClose();
+    }
+
+    public void ResetFirstShow()
+    {
+        _isFirstShow = false;
+    }
+
+    public void AddClick(BitControl c, MouseEventHandler handler)
+    {
+        c.MouseClick += handler;
+    }
+
+    public void AddClick(string name, MouseEventHandler handler)
+    {
+        AddClick(GetControl(name), handler);
+    }
+
+    public BitControl GetControl(string name)
+    {
+        return control.FindControl(name);
+    }
+}
