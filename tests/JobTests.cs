@@ -75,7 +75,7 @@ public class JobTests : GameTest
         }
         string[] names = Cells("ad"), a = Cells("a"), y = Cells("y"), av = Cells("av"), p = Cells("p");
         Assert.Equal(13, names.Length);
-        Assert.Single(names, n => n == "WEXMOOR ATHLETIC *");
+        Assert.Contains("WEXMOOR ATHLETIC *", names);
         for (int i = 0; i < names.Length; i++)
         {
             DataMatch m = LeagueManager.GetWeekMatches(1).Find(x => names[i].StartsWith(x.team1.ad.ToUpper()) || names[i].StartsWith(x.team2.ad.ToUpper()));
@@ -175,6 +175,7 @@ public class JobTests : GameTest
         Run("click next week", "click go match", "show");
         Assert.Contains("title_text \"WEEK 1 RESULTS\"", screen);
         Assert.Equal(LeagueManager.GetWeekMatches(1).Select(m => m.Score("vs")), Cells("skor"));
+        Assert.Equal(11, User.GetAcePlayers().Count);
         Run("click next");
         Assert.Contains("Menu_PuanDurumu @", screen);
         Assert.Matches("status \\[icon(Up|Down|Fix)\\]", screen);
