@@ -32,7 +32,6 @@ public static class User
             s.mac = p.data.stats.matchCount;
             s.gol = p.data.stats.goal;
             s.asist = p.data.stats.assist;
-            s.player = p;
             list.Add(s);
         }
         return list;
