@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), which no registry serves: the objects, components and
 // behaviours that the game's scripts call, run in Unity's order. Nothing is rendered, nothing waits for real.
-// The one thing it adds is MonoBehaviour.RunFrame, with which the host (the example, the tests) runs a frame.
+// It adds MonoBehaviour.RunFrame and Input.Press, with which the host (the example, the tests) runs a frame and
+// presses a key; and SceneManager.sceneLoaded takes (string, LoadSceneMode), the scene's name in place of a Scene.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -4,9 +4,6 @@ using UnityEngine;
 
 public class BaseObject : MonoBehaviour
 {
-    /// <summary>
-    /// Colours the materials called name in the renderers of this object and its children.
-    /// </summary>
     public void SetMatColor(string name, Color color)
     {
         foreach (Material m in GetMaterials(name))

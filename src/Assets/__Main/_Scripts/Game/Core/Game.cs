@@ -20,9 +20,6 @@ public static class Game
         isInitialized = true;
     }
 
-    /// <summary>
-    /// Clears the state of the last match before a new one.
-    /// </summary>
     public static void Reset()
     {
         havaDurum = Weather.clear;

@@ -3,17 +3,13 @@ using UnityEngine;
 
 public static class Geom
 {
-    /// <summary>
-    /// A number from min up to max, max left out.
-    /// </summary>
+    // max is left out
     public static int Randomize(int min, int max)
     {
         return Random.Range(min, max);
     }
 
-    /// <summary>
-    /// The index of one of the ranges, drawn in proportion to its weight.
-    /// </summary>
+    // an index drawn in proportion to its weight
     public static int SelectRandomRange(List<int> ranges)
     {
         int total = 0;

@@ -33,9 +33,7 @@ public class Player
         data.stats = new PlayerStats();
     }
 
-    /// <summary>
-    /// The point the player stands on, null for a substitute.
-    /// </summary>
+    // null for a substitute
     public TacticalPoint GetTacticalPoint()
     {
         return tacticsHandler == null ? null : tacticsHandler.point;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 
-/// <summary>
-/// The team the manager's team plays against.
-/// </summary>
 public static class Rival
 {
     public static DataTeam team;

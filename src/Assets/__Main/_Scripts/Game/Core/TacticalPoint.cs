@@ -4,9 +4,7 @@ public class TacticalPoint
 {
     public int id;
 
-    /// <summary>
-    /// The place on the pitch, from the pitch's top left corner.
-    /// </summary>
+    // from the pitch's top left corner
     public Vector2 position;
 
     public TacticsEditorHandler handler;

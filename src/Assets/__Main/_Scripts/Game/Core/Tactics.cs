@@ -1,18 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-/// <summary>
-/// The manager's formation and who stands on which of its points.
-/// </summary>
 public class Tactics
 {
     public static Tactics current;
 
     public Formation activeFormation;
 
-    /// <summary>
-    /// The team's saved squad; else its tactics data; else its first eleven on 4-4-2. The others sit on the bench.
-    /// </summary>
+    // the saved squad, else the tactics data, else the first eleven on 4-4-2; the others on the bench
     public static void Load(int teamId)
     {
         current = new Tactics();
@@ -74,9 +69,7 @@ public class Tactics
         DataFile.SaveClass<FormationData>("squad_" + User.team.id, data);
     }
 
-    /// <summary>
-    /// The players on the pitch, in the order of their points, go to the formation's points in order.
-    /// </summary>
+    // the players on the pitch, in the order of their points, go to the formation's points in order
     public static void SelectFormation(Formation formation, bool anim = true)
     {
         current.activeFormation = formation;

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using Bitverse.Unity.Gui;
 using UnityEngine;
 
-/// <summary>
-/// The pitch of the tactics screen: its points, the formations on them and the players' markers.
-/// </summary>
 public class TacticsEditor : MonoBehaviour
 {
     public static BitControl areaControl;
@@ -53,9 +50,7 @@ public class TacticsEditor : MonoBehaviour
         return new List<int>(_formations[(int)formation]).ConvertAll(id => points[id]);
     }
 
-    /// <summary>
-    /// A marker for each player, in place of the old ones; a player keeps the point he stood on.
-    /// </summary>
+    // a player keeps the point he stood on
     public static void LoadPlayerHandlers(List<Player> players)
     {
         foreach (TacticsEditorHandler h in _handlers)
@@ -77,9 +72,7 @@ public class TacticsEditor : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The point of the active formation nearest to coord (stage coordinates), except one.
-    /// </summary>
+    // coord in stage coordinates
     public static TacticalPoint GetNearActivePoint(Vector2 coord, TacticalPoint except)
     {
         Vector2 origin = areaControl.AbsolutePosition.position;

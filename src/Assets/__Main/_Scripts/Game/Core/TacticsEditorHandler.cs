@@ -3,9 +3,6 @@ using UnityEngine;
 
 public delegate void TacticsHandlerEvent(TacticsEditorHandler handler);
 
-/// <summary>
-/// A player's marker on the pitch of the tactics editor.
-/// </summary>
 public class TacticsEditorHandler
 {
     public Player player;
@@ -17,14 +14,15 @@ public class TacticsEditorHandler
     public TacticsEditorHandler(Player Player)
     {
         player = Player;
-        control = new BitGroup { Name = "handler", Text = player.data.per.number.ToString(), Parent = TacticsEditor.areaControl };
+        control = new BitGroup();
+        control.Name = "handler";
+        control.Text = player.data.per.number.ToString();
+        control.Parent = TacticsEditor.areaControl;
         control.MouseDown += Control_MouseDown;
         control.MouseUp += Control_MouseUp;
     }
 
-    /// <summary>
-    /// The marker's place in stage coordinates.
-    /// </summary>
+    // in stage coordinates
     public Vector2 Coord
     {
         get { return control.AbsolutePosition.position; }
@@ -36,9 +34,7 @@ public class TacticsEditorHandler
         }
     }
 
-    /// <summary>
-    /// Leaves the old point and stands on target; null takes the player off the pitch.
-    /// </summary>
+    // null takes the player off the pitch
     public void FocusPoint(TacticalPoint target, bool anim = true)
     {
         if (point != null && point.handler == this)

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 
-/// <summary>
-/// The manager's team.
-/// </summary>
 public static class User
 {
     public static DataTeam team;
@@ -14,9 +11,7 @@ public static class User
         players = DataManager.CreatePlayers(team.id);
     }
 
-    /// <summary>
-    /// The players on the pitch.
-    /// </summary>
+    // the players on the pitch
     public static List<Player> GetAcePlayers()
     {
         return players.FindAll(delegate(Player p) { return p.GetTacticalPoint() != null; });

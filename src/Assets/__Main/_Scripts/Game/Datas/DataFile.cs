@@ -5,9 +5,6 @@ using SimpleJSON;
 
 public static class DataFile
 {
-    /// <summary>
-    /// Writes obj to the file name in the persistent data folder; [NonSerialized] fields are left out.
-    /// </summary>
     public static void SaveClass<T>(string name, T obj)
     {
         using (FileStream stream = File.Create(Path.Combine(Application.persistentDataPath, name)))
@@ -16,9 +13,7 @@ public static class DataFile
         }
     }
 
-    /// <summary>
-    /// Reads the file name from the persistent data folder; throws when there is none.
-    /// </summary>
+    // throws when the file is missing
     public static T LoadClass<T>(string name)
     {
         using (FileStream stream = File.OpenRead(Path.Combine(Application.persistentDataPath, name)))

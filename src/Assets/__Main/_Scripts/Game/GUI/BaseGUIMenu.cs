@@ -3,9 +3,6 @@ using UnityEngine;
 
 public delegate void NotifyEvent();
 
-/// <summary>
-/// A menu: its panel in the GUI, shown and closed by Menu and Nav.
-/// </summary>
 public class BaseGUIMenu : MonoBehaviour
 {
     public BitControl control;
@@ -16,9 +13,7 @@ public class BaseGUIMenu : MonoBehaviour
 
     private bool _isFirstShow;
 
-    /// <summary>
-    /// Whether the menu has been shown since it was made or ResetFirstShow.
-    /// </summary>
+    // true once the menu has been shown, until ResetFirstShow
     public bool isFirstShow
     {
         get { return _isFirstShow; }

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 
-/// <summary>
-/// The rows that a GridController shows, each a dictionary of column name and value.
-/// </summary>
 public class DataTable
 {
     public List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();

@@ -5,9 +5,6 @@ using UnityEngine;
 
 public delegate void GridRowEvent(object sender, GridRow row);
 
-/// <summary>
-/// A grid in a menu's panel: binds a DataTable, a row a table row.
-/// </summary>
 [Serializable]
 public class GridController
 {
@@ -17,9 +14,7 @@ public class GridController
     public GridAnim anim;
     public List<GridRow> rows = new List<GridRow>();
 
-    /// <summary>
-    /// The text of the grid's header.
-    /// </summary>
+    // the header's text
     public string columnText
     {
         get { return control.FindControl("header").Text; }

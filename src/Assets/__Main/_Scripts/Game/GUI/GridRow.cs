@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Bitverse.Unity.Gui;
 using UnityEngine;
 
-/// <summary>
-/// A row of a GridController: a control with a cell for each column that can be shown.
-/// </summary>
 public class GridRow
 {
     public Dictionary<string, object> items;
@@ -18,7 +15,10 @@ public class GridRow
         grid = Grid;
         items = Items;
         rowIndex = RowIndex;
-        control = new BitGroup { Name = "row", Parent = grid.control, Location = new Point(0, 30 * (rowIndex + 1)) };
+        control = new BitGroup();
+        control.Name = "row";
+        control.Parent = grid.control;
+        control.Location = new Point(0, 30 * (rowIndex + 1));
         control.MouseClick += Control_MouseClick;
 
         foreach (KeyValuePair<string, object> item in items)
@@ -38,9 +38,6 @@ public class GridRow
         }
     }
 
-    /// <summary>
-    /// The cell of the column name.
-    /// </summary>
     public BitControl this[string name]
     {
         get { return control.FindControl(name); }

@@ -5,9 +5,6 @@ using UnityEngine;
 
 public delegate void JQEvent(BitControl control);
 
-/// <summary>
-/// Tweens on GUI controls, run each frame on game time.
-/// </summary>
 public static class JQ
 {
     class Tween
@@ -55,7 +52,13 @@ public static class JQ
         {
             _tweens.RemoveAll(t => t.control == c && t.kind == kind);
         }
-        _tweens.Add(new Tween { control = c, kind = kind, seconds = seconds, step = step, done = done });
+        Tween tween = new Tween();
+        tween.control = c;
+        tween.kind = kind;
+        tween.seconds = seconds;
+        tween.step = step;
+        tween.done = done;
+        _tweens.Add(tween);
     }
 
     static float Lerp(float from, float to, float k)
@@ -102,9 +105,7 @@ public static class JQ
     }
     #endregion
 
-    /// <summary>
-    /// Moves the control from one place to another (both in its parent) at speed pixels a second.
-    /// </summary>
+    // from and to in its parent, speed in pixels a second
     public static void Move(BitControl c, Vector2 from, Vector2 to, float speed)
     {
         float seconds = Vector2.Distance(from, to) / speed;
@@ -118,9 +119,6 @@ public static class JQ
         Add(c, "rotate", seconds, k => c.Rotation = from + degrees * k, null);
     }
 
-    /// <summary>
-    /// Calls done with the control after seconds.
-    /// </summary>
     public static void Trigger(float seconds, JQEvent done, BitControl c)
     {
         Add(c, null, seconds, null, done);

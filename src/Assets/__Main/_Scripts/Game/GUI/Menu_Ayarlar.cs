@@ -1,8 +1,5 @@
 using Bitverse.Unity.Gui;
 
-/// <summary>
-/// Settings: the graphic level and the control type, each toggled by a click.
-/// </summary>
 public class Menu_Ayarlar : BaseGUIMenu
 {
     public static Menu_Ayarlar current;
