@@ -21,20 +21,28 @@ public class GridRow
         control.Location = new Point(0, 30 * (rowIndex + 1));
         control.MouseClick += Control_MouseClick;
 
+        // one cell a shown column; other objects stay in items only
         foreach (KeyValuePair<string, object> item in items)
         {
+            BitControl cell = new BitGroup();
+            cell.Name = item.Key;
             if (item.Value is Texture)
             {
-                this[item.Key].Image = item.Value as Texture;
+                cell.Image = item.Value as Texture;
             }
             else if (item.Value is Color)
             {
-                this[item.Key].Color = (Color)item.Value;
+                cell.Color = (Color)item.Value;
             }
             else if (item.Value is string || item.Value is int)
             {
-                this[item.Key].Text = item.Value.ToString();
+                cell.Text = item.Value.ToString();
             }
+            else
+            {
+                continue;
+            }
+            cell.Parent = control;
         }
     }
 
