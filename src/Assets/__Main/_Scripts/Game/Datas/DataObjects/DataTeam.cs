@@ -36,8 +36,8 @@ public class DataTeam : DataBase
         forma2 = (UniformColor) node["forma2"].AsInt;
         grp1 = (Group) node["grp1"].AsInt;
         grp2 = (Group) node["grp2"].AsInt;
-        guc1 = (int) node["guc1"].AsInt;
-        guc2 = (int) node["guc2"].AsInt;
+        guc1 = node["guc1"].AsInt;
+        guc2 = node["guc2"].AsInt;
 
         flagFile = "flags/" + ulke;
         logoFile = "logos/club_" + id;
