@@ -1,4 +1,4 @@
-// The start: reads the commands of JOBS.md from standard input, one a line, and prints each screen.
+// The start: reads the README's commands from standard input, one a line, and prints each screen.
 using System;
 
 public static class Program

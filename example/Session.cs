@@ -1,5 +1,5 @@
 // Unity's part at run time: loads the menu scene, runs the frames (1/30 s each, no real waiting), turns
-// the commands of JOBS.md into mouse events and keys, and prints the screen, a line a visible control.
+// the README's commands into mouse events and keys, and prints the screen, a line a visible control.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

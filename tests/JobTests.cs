@@ -6,7 +6,7 @@ using Bitverse.Unity.Gui;
 using UnityEngine;
 using Xunit;
 
-// One test a job of JOBS.md, run through the example's commands.
+// One test a job the game offers, run through the example's commands.
 public class JobTests : GameTest
 {
     [Fact]
